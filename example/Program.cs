@@ -27,6 +27,7 @@ public static class Program
 		PlayerPrefs.Open(prefsFile);
 		Scenes.Register();
 		Engine.Load("MenuScene");
+		Engine.Frame();
 	}
 
 	public static void Run(string line)
@@ -49,7 +50,7 @@ public static class Program
 			case "offline": Application.internetReachability = NetworkReachability.NotReachable; break;
 			case "background": Engine.Broadcast("OnApplicationPause", true); break;
 			case "foreground": Engine.Broadcast("OnApplicationPause", false); break;
-			case "scene": Engine.Load(arg); break;
+			case "scene": Engine.Load(arg); Engine.Frame(); break;
 			case "show": Show(); break;
 			default: Engine.Log("unknown command: " + line); break;
 		}

@@ -155,7 +155,9 @@ public static class Scenes
 		Generator<FruitItemGenerator>("FruitGenerator", 2, 4).obj = new[] { apple, banana };
 		Generator<GenerateDoubleJumpPower>("JumpPowerGenerator", 6, 12).jumpPowerObject = jumpPower;
 		Generator<PowerstarGenerator>("PowerStarGenerator", 8, 15).obj = powerStar;
-		Generator<DoubleJumpFruitGenenrator>("DoubleJumpFruitGenerator", 0.5f, 1).obj = new[] { apple, banana };
+		DoubleJumpFruitGenenrator highFruit = Generator<DoubleJumpFruitGenenrator>("DoubleJumpFruitGenerator", 0.5f, 1);
+		highFruit.obj = new[] { apple, banana };
+		highFruit.transform.position = new Vector3(25, 3, 0);
 
 		// The runner: its collider sits four levels below it, its ground under its ground checker
 		GameObject monkey = Obj("Monkey", null, "Player");
@@ -164,10 +166,10 @@ public static class Scenes
 		GameObject chest = Obj("Chest", Obj("Torso", Obj("Body", monkey)));
 		Obj("MonkeyCollider", chest, "Player").AddComponent<Collider2D>();
 		GameObject groundChecker = Obj("GroundChecker", monkey);
-		groundChecker.transform.position = new Vector3(0, -0.6f, 0);
 		GameObject ground = Obj("Ground", groundChecker);
 		ground.layer = GROUND_LAYER;
 		ground.AddComponent<Collider2D>();
+		groundChecker.transform.position = new Vector3(0, -0.6f, 0);
 		follow.monkey = monkey.transform;
 
 		MonkeyController runner = monkey.AddComponent<MonkeyController>();

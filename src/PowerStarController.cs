@@ -21,6 +21,7 @@ public class PowerStarController : MonoBehaviour {
 		if (other.CompareTag ("Player")) {
 			this.gameObject.SetActive (false);
 			if (!Constants.isProgressBarActive) {
+				NotificationCenter.DefaultCenter().PostNotification(this, "GenerateProgressbar");
 			}
 		}
 	}

@@ -22,6 +22,17 @@ public abstract class Play
 		foreach (string command in commands) Program.Run(command);
 	}
 
+	// A run after the tutorial, started as the menu's Play button starts it.
+	protected static void StartRun()
+	{
+		PlayerPrefs.SetString("demoCheck", "demoFinished");
+		Run("scene MenuScene", "press MenuController.ClickOnLaterButton", "tap Play", "wait 0.1");
+	}
+
+	protected static T Get<T>(string name) where T : Component { return Named(name).GetComponent<T>(); }
+
+	protected static int Clones(string name) { return Engine.Objects().Count(go => go.name.StartsWith(name + "(Clone)") && go.activeInHierarchy); }
+
 	protected static string Prefs(string key) { return PlayerPrefs.GetString(key); }
 
 	protected static GameObject Named(string name) { return Engine.Objects().FirstOrDefault(go => go.name == name); }
