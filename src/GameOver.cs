@@ -213,8 +213,8 @@ public class GameOver : MonoBehaviour {
 
 	// THIS METHOD WILL BE CALLED WHEN GIFT IS TAKEN 
 	void IncreaseGiftPoints(){
-		// Gift names are matched exactly and case-sensitively. An unknown name does nothing. Only
-		// the coin gift is saved at once. The diamond gift only raises the label target.
+		// Gift names are matched exactly and case-sensitively. An unknown name does nothing. The
+		// coin and diamond gifts are saved at once.
 		switch (Constants.giftName) {
 		case "Apple":
 			savedApplePoints = savedApplePoints + Constants.lastGiftPoints;
@@ -228,6 +228,7 @@ public class GameOver : MonoBehaviour {
 			break;
 		case "Diamond":
 			totalDiamonds = totalSavedDiamonds + Constants.lastGiftPoints;
+			PlayerPrefs.SetString ("savedDiamonds", totalDiamonds.ToString ());
 			break;
 		}
 	}

@@ -130,10 +130,9 @@ public class GiftOpenController : MonoBehaviour
 	// empty leaves giftPoints at its previous value.
 	if(gift.CompareTag("Coin"))
 	{
-	// Coin gifts count up from the value stored under the high score key, not under "coinsSaved".
-	if(PlayerPrefs.GetString("scoreSavedPoints").ToString() != string.Empty)
+	if(PlayerPrefs.GetString("coinsSaved").ToString() != string.Empty)
 	{
-	giftPoints=int.Parse(PlayerPrefs.GetString("scoreSavedPoints").ToString());
+	giftPoints=int.Parse(PlayerPrefs.GetString("coinsSaved").ToString());
 	}
 	}
 	else if(gift.CompareTag("Apple"))
