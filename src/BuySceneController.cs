@@ -537,6 +537,6 @@ public class BuySceneController : MonoBehaviour
 
     public void ClickOnRestorePurchase()
     {
-
+        SoomlaStore.RestoreTransactions();
     }
 }
