@@ -234,6 +234,7 @@ public class GameOver : MonoBehaviour {
 	}
 
 	public void ClickOnLoginButton(){
+		gameOverFbHolder.LoginButtonClick ();
 	}
 
 	// CALLED AFTER THE USER HAS LOGGED IN TO FACEBOOK 
