@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// Plays the example's commands on fresh scenes and reads what they left behind.
 /// </summary>
-public abstract class Play
+public abstract class Play : System.IDisposable
 {
 	protected Play()
 	{
@@ -15,6 +15,12 @@ public abstract class Play
 		Constants.ResetVariables();
 		Constants.showAd = 0;
 		Program.Start(null);
+	}
+
+	// No script may have thrown on the way.
+	public void Dispose()
+	{
+		Assert.Empty(Engine.Errors);
 	}
 
 	protected static void Run(params string[] commands)

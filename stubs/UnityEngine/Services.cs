@@ -93,11 +93,10 @@ namespace UnityEngine
     // No network call: done at once, failing when the host has the device offline.
     public class WWW
     {
-        public string url, error;
+        public string error;
 
         public WWW(string url)
         {
-            this.url = url;
             if (Application.internetReachability == NetworkReachability.NotReachable) error = "no internet connection";
         }
     }
