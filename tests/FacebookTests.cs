@@ -12,8 +12,6 @@ public class FacebookTests : Play
 		return scores;
 	}
 
-	static void Die() { Run("touch Cutter", "wait 3"); }
-
 	[Fact]
 	public void LoggingInFromTheMenuIsStoredAndHidesTheButtonAndThePopupForGood()
 	{

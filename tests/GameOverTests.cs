@@ -4,8 +4,6 @@ using Xunit;
 
 public class GameOverTests : Play
 {
-	static void Die() { Run("touch Cutter", "wait 3"); }
-
 	[Fact]
 	public void GameOverShowsTheHighScoreScreenOnlyForARunThatBeatsTheStoredScore()
 	{

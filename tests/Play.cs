@@ -35,6 +35,9 @@ public abstract class Play : System.IDisposable
 		Run("scene MenuScene", "press MenuController.ClickOnLaterButton", "tap Play", "wait 0.1");
 	}
 
+	// A cutter kills the runner and the save-me countdown runs out unpaid.
+	protected static void Die() { Run("touch Cutter", "wait 3"); }
+
 	protected static T Get<T>(string name) where T : Component { return Named(name).GetComponent<T>(); }
 
 	protected static int Clones(string name) { return Engine.Objects().Count(go => go.name.StartsWith(name + "(Clone)") && go.activeInHierarchy); }
