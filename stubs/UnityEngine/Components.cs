@@ -20,9 +20,9 @@ namespace UnityEngine
         {
             get
             {
-                for (Transform t = transform; t != null; t = t.parent)
-                    if (t.GetComponent<Rigidbody2D>() != null) return t.GetComponent<Rigidbody2D>();
-                return null;
+                Rigidbody2D body = null;
+                for (Transform t = transform; t != null && body == null; t = t.parent) body = t.GetComponent<Rigidbody2D>();
+                return body;
             }
         }
 
@@ -52,7 +52,10 @@ namespace UnityEngine
         static IEnumerable<Collider2D> Colliders()
         {
             foreach (GameObject go in Engine.Objects())
-                if (go.activeInHierarchy && go.GetComponent<Collider2D>() != null) yield return go.GetComponent<Collider2D>();
+            {
+                Collider2D c = go.GetComponent<Collider2D>();
+                if (c != null && go.activeInHierarchy) yield return c;
+            }
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)

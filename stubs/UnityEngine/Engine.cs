@@ -53,7 +53,7 @@ namespace UnityEngine
 
         // --- scenes and objects ---
         public static void Register(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
-        public static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
+        internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
         public static void Load(string name) { DoLoad(SceneIndex(name)); }
         internal static void RequestLoad(int level) { pendingLevel = level; }
 
