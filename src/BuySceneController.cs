@@ -374,7 +374,7 @@ public class BuySceneController : MonoBehaviour
                     }
                     else
                     {
-                        if (lastLevelPower < 5)
+                        if (this.starPowerLevel < 5)
                         {
                             dialogCoins.SetActive(true);
                         }
@@ -407,7 +407,7 @@ public class BuySceneController : MonoBehaviour
                     }
                     else
                     {
-                        if (lastLevelPower < 5)
+                        if (this.jumpPowerLevel < 5)
                         {
                             dialogCoins.SetActive(true);
                         }
@@ -538,5 +538,14 @@ public class BuySceneController : MonoBehaviour
     public void ClickOnRestorePurchase()
     {
         SoomlaStore.RestoreTransactions();
+    }
+
+    void OnDestroy()
+    {
+        StoreEvents.OnSoomlaStoreInitialized -= onSoomlaStoreIntitialized;
+        StoreEvents.OnMarketPurchaseStarted -= onMarketPurchaseStarted;
+        StoreEvents.OnMarketPurchase -= onMarketPurchase;
+        StoreEvents.OnMarketPurchaseCancelled -= onMarketPurchaseCancelled;
+        StoreEvents.OnItemPurchased -= onItemPurchased;
     }
 }

@@ -23,10 +23,9 @@ public class DoubleJumpPowerController : MonoBehaviour {
 
 			Constants.isDoubleJumpActive = true;
 
-			Instantiate(particleAnimation,gameObject.transform.position,Quaternion.identity);
-			// These settings go to the prefab asset, not the instance created above.
-			particleAnimation.GetComponent<ParticleEmitter> ().emit = true;
-			particleAnimation.GetComponent<ParticleEmitter> ().maxEnergy = 2.0f;
+			GameObject particles = Instantiate(particleAnimation,gameObject.transform.position,Quaternion.identity);
+			particles.GetComponent<ParticleEmitter> ().emit = true;
+			particles.GetComponent<ParticleEmitter> ().maxEnergy = 2.0f;
 	
 			// Posted only when no bar is running yet, so picking up again does not restart the
 			// drain.

@@ -36,9 +36,9 @@ public class FruitController : MonoBehaviour {
 				// when the sparkle fails, because those lines come after the catch.
 				try {
 					// INSTANTIATING THE PARTICLE SYSTEM AT THE FRUIT COLLECTED
-					Instantiate(sparktParticles, appleGameObject.transform.position, Quaternion.identity);
+					GameObject particles = Instantiate(sparktParticles, appleGameObject.transform.position, Quaternion.identity);
 					// EMIT THE PARTICLE EFFECT
-					sparktParticles.GetComponent<ParticleEmitter>().emit = true;
+					particles.GetComponent<ParticleEmitter>().emit = true;
 				}
 				catch (UnityException e) {
 					// The sparkle is best effort: a failure is logged and collection goes on.
@@ -59,9 +59,9 @@ public class FruitController : MonoBehaviour {
 				// sparkle throws UnityException.
 				try {
 					// INSTANTIATING THE PARTICLE SYSTEM AT THE FRUIT COLLECTED
-					Instantiate(sparktParticles, bananaGameObject.transform.position, Quaternion.identity);
+					GameObject particles = Instantiate(sparktParticles, bananaGameObject.transform.position, Quaternion.identity);
 					// EMIT THE PARTICLE EFFECT
-					sparktParticles.GetComponent<ParticleEmitter>().emit = true;
+					particles.GetComponent<ParticleEmitter>().emit = true;
 				}
 				catch (UnityException e) {
 					Debug.Log("Error in instantiating particle : " + e.Message);

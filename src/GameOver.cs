@@ -95,16 +95,15 @@ public class GameOver : MonoBehaviour {
 		if (PlayerPrefs.GetString ("appleSavedPoints").ToString () != string.Empty) {
 			savedApplePoints = int.Parse (PlayerPrefs.GetString ("appleSavedPoints").ToString ());
 		} else {
-			// With no saved apples, the last run is used as the starting total. It is then added
-			// again below, so the first save holds twice the apples of that run.
-			savedApplePoints = Constants.lastApples;
+			// With no saved apples the total starts at 0; the last run is added below.
+			savedApplePoints = 0;
 		}
 		// OBTAINING THE INFORMATION FROM THE PREFERENCE DICTIONARY TO DISPLAY THE BANANAS , USING OBTAINED STRING AND 
 		// PARSING THEM
 		if (PlayerPrefs.GetString ("bananaSavedPoints").ToString () != string.Empty) {
 			savedBananaPoints = int.Parse (PlayerPrefs.GetString ("bananaSavedPoints").ToString ());
 		} else {
-			savedBananaPoints = Constants.lastBananas;
+			savedBananaPoints = 0;
 		}
 		
 		// CHECKING IF A GIFT HAS BEEN TAKEN 

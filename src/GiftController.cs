@@ -22,10 +22,9 @@ public class GiftController : MonoBehaviour {
 			Constants.isGiftTaken = true;
 			// Position is sent so listeners can place their particle system.
 			NotificationCenter.DefaultCenter().PostNotification (this, "EnableParticleSystem", gameObject.transform.position);
-			Instantiate (particleAnimation, gameObject.transform.position, Quaternion.identity);
-			// These settings go to the prefab asset, not the clone made above.
-			particleAnimation.GetComponent<ParticleEmitter> ().emit = true;
-			particleAnimation.GetComponent<ParticleEmitter> ().maxEnergy = 2;
+			GameObject particles = Instantiate (particleAnimation, gameObject.transform.position, Quaternion.identity);
+			particles.GetComponent<ParticleEmitter> ().emit = true;
+			particles.GetComponent<ParticleEmitter> ().maxEnergy = 2;
 		}
 	}
 }

@@ -374,8 +374,9 @@ public class MonkeyController : MonoBehaviour {
 			}
 		}
 		
-		// On Android the back key pauses the game in the same way as the pause button.
-		if(Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
+		// On Android the back key pauses the game in the same way as the pause button, so only
+		// after the tutorial too.
+		if(Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape) && Constants.isDemoFinished)
 		{
 			unPausedGameObject.SetActive(true);
 			Constants.isPausePressed = true;
@@ -494,16 +495,16 @@ public class MonkeyController : MonoBehaviour {
 					
 					// Friends are taken from the end of the list backward, lastPosition steps in;
 					// an entry is shown only if its score is still above the player's, otherwise
-					// the same entry is checked again next step.
+					// it is passed and the next entry is checked next step.
 					User user = Constants.userScoreList[lastIndex - lastPosition];
 
 					if(int.Parse(user.Score) > int.Parse(runningPointsLabel.text.ToString()))
 					{
 						userScoreText.GetComponent<Text>().text = user.Score;
 						userAvatar.GetComponent<Image>().sprite = user.UserAvatar;
-						lastPosition++;
 						lastUserScore = int.Parse(user.Score);
 					}
+					lastPosition++;
 				}
 			} else if(lastPosition != 0)
 			{
@@ -517,14 +518,15 @@ public class MonkeyController : MonoBehaviour {
 	
 	/// <summary>
 	/// Counts down 3-2-1 on the unscaled clock, because timeScale is still 0 while paused and
-	/// scaled time would not advance; timeScale goes back to 1 only after the full three seconds.
+	/// scaled time would not advance; timeScale goes back to 1 only after the full three seconds,
+	/// and not at all when the game is paused again before that.
 	/// </summary>
 	IEnumerator Resuming() {
 		float pauseTime = Time.realtimeSinceStartup + 3f;
 		float number3 = Time.realtimeSinceStartup + 1f;
 		float number2 = Time.realtimeSinceStartup + 2f;
 		float number1 = Time.realtimeSinceStartup + 3f;
-		while (Time.realtimeSinceStartup < pauseTime)
+		while (Time.realtimeSinceStartup < pauseTime && !Constants.isPausePressed)
 		{
 			if(Time.realtimeSinceStartup <= number3)
 			{
@@ -546,7 +548,9 @@ public class MonkeyController : MonoBehaviour {
 			yield return null;
 		}
 
-		Time.timeScale = 1.0f;
+		if(!Constants.isPausePressed) {
+			Time.timeScale = 1.0f;
+		}
 		resumeTimeObject.SetActive(false);
 		Constants.isShowTimeController = false;
 	}

@@ -3,12 +3,12 @@ using UnityEngine;
 public class ParticlesGenerator : MonoBehaviour {
 
 	public GameObject particleObject;
+	GameObject particleCopy;
 
 	// Use this for initialization
 	void Start () {
 		NotificationCenter.DefaultCenter ().AddObserver (this,"EnableParticleSystem");
-		// Emission is turned back on here because StopParticles switches it off on particleObject
-		// itself.
+		// Emission is turned on in particleObject so that each copy starts emitting.
 		if (!particleObject.GetComponent<ParticleEmitter>().emit) {
 			particleObject.GetComponent<ParticleEmitter>().emit = true;
 		}
@@ -20,17 +20,17 @@ public class ParticlesGenerator : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Spawns a copy at the sender's position, then stops emission on particleObject after its
-	/// maxEnergy seconds.
+	/// Spawns a copy at the sender's position, then stops emission on that copy after
+	/// particleObject's maxEnergy seconds.
 	/// </summary>
 	void EnableParticleSystem(Notification notification) {
 		Vector2 particlePosition = notification.sender.transform.position;
-		Instantiate (particleObject,particlePosition,Quaternion.identity);
+		particleCopy = Instantiate (particleObject,particlePosition,Quaternion.identity);
 		float timeLeft = particleObject.GetComponent<ParticleEmitter>().maxEnergy;
 		Invoke ("StopParticles",timeLeft);
 	}
 
 	void StopParticles(){
-		particleObject.GetComponent<ParticleEmitter> ().emit = false;
+		particleCopy.GetComponent<ParticleEmitter> ().emit = false;
 	}
 }

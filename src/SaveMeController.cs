@@ -37,6 +37,7 @@ public class SaveMeController : MonoBehaviour {
 			Constants.isShowSaveBar = false;
 			saveMeObject = transform.parent.gameObject;
 			this.gameObject.GetComponent<Slider>().value = sliderValue;
+			CancelInvoke ("DecreaseSaveMeSlider");
 			DecreaseSaveMeSlider ();
 			// Price doubles per revive: the first offer is fixed at 1 while savedTimes is 0, then
 			// 2, 4, 8 diamonds.

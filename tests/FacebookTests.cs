@@ -65,16 +65,16 @@ public class FacebookTests : Play
 	{
 		Run("tap FacebookButton");
 		StartRun();
-		Run("wait 5", "touch Cutter", "wait 3.5", "tap HighScoreContinue");
+		Run("wait 5", "touch Cutter", "wait 4.5", "tap HighScoreContinue");
 		Assert.True(Shown("ShareDialog") && Shown("HighScoreScreen"));
 		Run("press HighScoreController.ClickOnShareButton", "tap HighScoreContinue");
 		Assert.Equal(new[] { "25" }, FB.Posts);
 		Assert.True(Shown("GameOverScreen"));
-		Run("press GameOver.ClickOnPlayButton", "wait 8", "touch Cutter", "wait 3.5");
+		Run("press GameOver.ClickOnPlayButton", "wait 8", "touch Cutter", "wait 4.5");
 		Assert.True(Shown("ShareDialog"));
 		Run("press HighScoreController.ClickOnCrossButton", "tap HighScoreContinue");
 		Assert.True(!Shown("ShareDialog") && Shown("GameOverScreen"));
-		Run("press GameOver.ClickOnPlayButton", "wait 10", "touch Cutter", "wait 3.5");
+		Run("press GameOver.ClickOnPlayButton", "wait 10", "touch Cutter", "wait 4.5");
 		Assert.True(Shown("ShareDialog"));
 		Run("back");
 		Assert.True(!Shown("ShareDialog") && Shown("HighScoreScreen"));
@@ -87,8 +87,9 @@ public class FacebookTests : Play
 		Run("online", "tap FacebookButton");
 		FB.PostScore("friend-a", 20);
 		FB.PostScore("friend-b", 40);
+		FB.PostScore("friend-c", 20);
 		StartRun();
-		Assert.Equal(new[] { "40", "20" }, Constants.userScoreList.ConvertAll(user => user.Score));
+		Assert.Equal(new[] { "40", "20", "20" }, Constants.userScoreList.ConvertAll(user => user.Score));
 		Run("wait 1");
 		Assert.Equal("20", Text("UserScore"));
 		Run("wait 3.2");

@@ -19,6 +19,19 @@ public class GameOverTests : Play
 	}
 
 	[Fact]
+	public void TheFirstGameOverWithNoStoredFruitStoresTheRunsFruitOnce()
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetString("checkFirstTime", "firstTimeOk");
+		PlayerPrefs.SetString("scoreSavedPoints", "9999");
+		StartRun();
+		Run("wait 8", "touch Apple", "touch Banana");
+		Die();
+		Run("wait 1");
+		Assert.Equal(("1", "1", "1"), (Prefs("appleSavedPoints"), Prefs("bananaSavedPoints"), Text("TotalApples")));
+	}
+
+	[Fact]
 	public void AGiftGivesCoinsOrADiamondCountedUpFromTheirOwnStoredTotals()
 	{
 		PlayerPrefs.SetString("scoreSavedPoints", "9999");
@@ -45,7 +58,7 @@ public class GameOverTests : Play
 	public void TheHighScoreScreenShowsTheScoreAndLaterItsContinueButton()
 	{
 		StartRun();
-		Run("wait 5", "touch Cutter", "wait 2");
+		Run("wait 5", "touch Cutter", "wait 3");
 		Assert.True(Shown("HighScoreScreen") && !Shown("HighScoreContinue"));
 		Assert.Equal("25", Text("HighScoreValue"));
 		Run("wait 1.5", "tap HighScoreContinue");

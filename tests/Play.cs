@@ -36,7 +36,7 @@ public abstract class Play : System.IDisposable
 	}
 
 	// A cutter kills the runner and the save-me countdown runs out unpaid.
-	protected static void Die() { Run("touch Cutter", "wait 3"); }
+	protected static void Die() { Run("touch Cutter", "wait 4"); }
 
 	protected static T Get<T>(string name) where T : Component { return Named(name).GetComponent<T>(); }
 

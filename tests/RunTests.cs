@@ -24,8 +24,8 @@ public class RunTests : Play
 	[Fact]
 	public void FirstRunTeachesSwipeUpSwipeDownAndDoubleTapThenNeverAgain()
 	{
-		Run("tap Play", "wait 2.1");
-		Assert.True(Time.timeScale == 0 && Shown("SwipeUpHint"));
+		Run("tap Play", "wait 1", "back", "wait 1.1");
+		Assert.True(Time.timeScale == 0 && Shown("SwipeUpHint") && !Shown("PauseMenu"));
 		Run("swipe up");
 		Assert.True(Time.timeScale == 1 && !Shown("SwipeUpHint"));
 		Run("wait 0.6");
@@ -93,7 +93,7 @@ public class RunTests : Play
 		StartRun();
 		Run("wait 8", "touch Apple", "touch Banana", "touch Banana");
 		Assert.Equal((1, 2), (Constants.lastApples, Constants.lastBananas));
-		Run("touch Cutter", "wait 4", "tap HighScoreContinue");
+		Run("touch Cutter", "wait 5", "tap HighScoreContinue");
 		Assert.True(Shown("GameOverScreen"));
 		Assert.Equal(("1", "2"), (Text("RunApples"), Text("RunBananas")));
 		Run("wait 1");
@@ -109,7 +109,10 @@ public class RunTests : Play
 		Run("wait 1.5");
 		Assert.Equal(1, Clones("Gift"));
 		Run("touch Gift(Clone)");
-		Assert.True(Constants.isGiftTaken && Clones("Gift") == 0 && Clones("Sparks") > 0);
+		Assert.True(Constants.isGiftTaken && Clones("Gift") == 0 && Clones("Sparks") == 2);
+		Run("wait 1.1");
+		Assert.Equal(1, Engine.Objects().Count(go => go.name == "Sparks(Clone)" && go.GetComponent<ParticleEmitter>().emit));
+		Assert.True(Get<ParticlesGenerator>("ParticlesGenerator").particleObject.GetComponent<ParticleEmitter>().emit);
 	}
 
 	[Fact]
@@ -153,6 +156,8 @@ public class RunTests : Play
 		StartRun();
 		Run("wait 1", "tap Pause", "wait 1");
 		Assert.True(Time.timeScale == 0 && Shown("PauseMenu") && !Shown("Pause") && Text("Score") == "5");
+		Run("tap Play", "wait 1", "tap Pause", "wait 3");
+		Assert.True(Time.timeScale == 0 && Shown("PauseMenu") && !Shown("ResumeTime") && Text("Score") == "5");
 		Run("tap Play");
 		Assert.Equal("3", Text("ResumeTime"));
 		Run("wait 1.1");

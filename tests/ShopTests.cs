@@ -68,10 +68,13 @@ public class ShopTests : Play
 	public void UnpaidPacksAreCancelledAndPaidOnesCreditTheirCoinsOrDiamonds()
 	{
 		OpenShop("300");
+		Run("press BuySceneController.ClickOnHomeButton", "wait 0.1");
+		OpenShop("300");
 		for (int pack = 0; pack <= 6; pack++) Run("press BuySceneController.BuyButtonClick " + pack);
 		Run("press BuySceneController.ClickOnDialogBuyButton DialogCoins");
 		Assert.Equal(("300", "3"), (Prefs("coinsSaved"), Prefs("savedDiamonds")));
 		Assert.Equal(8, Engine.Lines.FindAll(l => l.Contains("cancelled, unpaid")).Count);
+		Assert.Equal(2, Engine.Lines.FindAll(l => l == "Buy unsuccessfull").Count);
 		SoomlaStore.MarketPays = true;
 		for (int pack = 0; pack <= 6; pack++) Run("press BuySceneController.BuyButtonClick " + pack);
 		Assert.Equal(("24300", "173", "173"), (Prefs("coinsSaved"), Prefs("savedDiamonds"), Text("Diamonds")));

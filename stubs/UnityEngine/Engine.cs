@@ -89,7 +89,11 @@ namespace UnityEngine
             go.destroyed = true;
             go.inScene = false;
             objects.Remove(go);
-            foreach (Component c in go.components) c.destroyed = true;
+            foreach (Component c in go.components)
+            {
+                if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) Call(c, "OnDestroy", null);
+                c.destroyed = true;
+            }
             foreach (Transform child in go.transform.children.ToArray()) Remove(child.gameObject);
         }
 
