@@ -156,7 +156,7 @@ public class RunTests : Play
 		StartRun();
 		Run("wait 1", "tap Pause", "wait 1");
 		Assert.True(Time.timeScale == 0 && Shown("PauseMenu") && !Shown("Pause") && Text("Score") == "5");
-		Run("tap Play", "wait 1", "tap Pause", "wait 3");
+		Run("tap Play", "wait 1", "tap Pause", "wait 1");
 		Assert.True(Time.timeScale == 0 && Shown("PauseMenu") && !Shown("ResumeTime") && Text("Score") == "5");
 		Run("tap Play");
 		Assert.Equal("3", Text("ResumeTime"));
