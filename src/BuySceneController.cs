@@ -233,7 +233,7 @@ public class BuySceneController : MonoBehaviour
                 }
                 else
                 {
-                    savedCoins = savedCoins + MAX_POWER_LEVEL;
+                    savedCoins = savedCoins + 100;
                     coinsLabelObject.text = savedCoins.ToString();
                     PlayerPrefs.SetString("coinsSaved", savedCoins.ToString());
                     savedApple = savedApple - 1000;
@@ -262,7 +262,7 @@ public class BuySceneController : MonoBehaviour
                 }
                 else
                 {
-                    savedCoins = savedCoins + MAX_POWER_LEVEL;
+                    savedCoins = savedCoins + 100;
                     coinsLabelObject.text = savedCoins.ToString();
                     PlayerPrefs.SetString("coinsSaved", savedCoins.ToString());
                     savedBananas = savedBananas - 1000;
@@ -289,14 +289,14 @@ public class BuySceneController : MonoBehaviour
         }
     }
 
-    public void DestroyDialog(GameObject gameObject)
+    public void DestroyDialog(GameObject dialog)
     {
-        gameObject.SetActive(false);
+        dialog.SetActive(false);
     }
 
-    private int getCoinsForPowerLevel(int starPowerLevel)
+    private int getCoinsForPowerLevel(int powerLevel)
     {
-        switch (starPowerLevel)
+        switch (powerLevel)
         {
             case 0:
                 return PRICE_FOR_BUY_A_STAR;
@@ -501,8 +501,7 @@ public class BuySceneController : MonoBehaviour
                 coinsLabelObject.text = savedCoins.ToString();
                 PlayerPrefs.SetString("coinsSaved", savedCoins.ToString());
                 VirtualCurrencyStorage.SetBalance(ExampleAssets.CURRENCY_COINS, 0);
-                int itemBalance = StoreInventory.GetItemBalance("coins_currency");
-                Debug.Log("Balance of diamonds : " + itemBalance.ToString());
+                Debug.Log("Balance of diamonds : " + StoreInventory.GetItemBalance("coins_currency").ToString());
                 break;
             case "coins.twenty.thousand":
                 savedCoins = savedCoins + 20000;
@@ -527,8 +526,7 @@ public class BuySceneController : MonoBehaviour
                 diamondLabelObject.text = savedDiamonds.ToString();
                 PlayerPrefs.SetString("savedDiamonds", savedDiamonds.ToString());
                 VirtualCurrencyStorage.SetBalance(ExampleAssets.CURRENCY_DIAMONDS, 0);
-                int balance = StoreInventory.GetItemBalance("diamonds_currency");
-                Debug.Log("Balance of diamonds : " + balance.ToString());
+                Debug.Log("Balance of diamonds : " + StoreInventory.GetItemBalance("diamonds_currency").ToString());
                 break;
             default :
                 break;
