@@ -22,11 +22,11 @@ public class Destroy : MonoBehaviour {
 
 			// Assumes the player collider sits four levels below the root object that gets hidden;
 			// a shallower hierarchy throws here.
-			GameObject p = other.gameObject.transform.parent.gameObject;
-			GameObject c = p.transform.parent.gameObject;
-			GameObject g = c.transform.parent.gameObject;
-			GameObject r = g.transform.parent.gameObject;
-			r.SetActive (false);
+			GameObject parent = other.gameObject.transform.parent.gameObject;
+			GameObject grandparent = parent.transform.parent.gameObject;
+			GameObject greatGrandparent = grandparent.transform.parent.gameObject;
+			GameObject root = greatGrandparent.transform.parent.gameObject;
+			root.SetActive (false);
 
 			Constants.isGameOver = true;
 			Constants.isTouchedWithPlayerDestroyer = true;

@@ -37,7 +37,7 @@ public class DoubleJumpSliderController : MonoBehaviour {
 			// with no value it defaults to 1, which is 100 / 0.15, about 667 steps, or about 11
 			// minutes to empty.
 			if(PlayerPrefs.GetString("jumpPowerUpgradeLevel").ToString() != string.Empty){
-				powerProgressLevel = (float)float.Parse(PlayerPrefs.GetString("jumpPowerUpgradeLevel").ToString());
+				powerProgressLevel = float.Parse(PlayerPrefs.GetString("jumpPowerUpgradeLevel").ToString());
 			}else{
 				powerProgressLevel = 1;
 			}
@@ -50,9 +50,9 @@ public class DoubleJumpSliderController : MonoBehaviour {
 	/// </summary>
 	void DecreaseSlider(){
 		if (Constants.isGameOver == false) {
-			var controller = gameObject.GetComponent<Slider> ().value;
-			if (controller > 0) {
-				gameObject.GetComponent<Slider> ().value = controller - 0.15f;
+			float sliderValue = gameObject.GetComponent<Slider> ().value;
+			if (sliderValue > 0) {
+				gameObject.GetComponent<Slider> ().value = sliderValue - 0.15f;
 
 				Invoke ("DecreaseSlider", powerProgressLevel);	
 				Constants.isDoubleJumpSliderActive = true;

@@ -405,11 +405,11 @@ public class MonkeyController : MonoBehaviour {
 			// Scoring runs per physics step, 0.1 per step, so at the default 50 Hz fixed step that
 			// is about 5 points per second.
 			runningPoints = runningPoints + 0.1f;
-			int intValue = (int)runningPoints;
-			Constants.lastScore = intValue;
+			int score = (int)runningPoints;
+			Constants.lastScore = score;
 			if(runningPointsLabel != null)
 			{
-				runningPointsLabel.text = intValue.ToString();
+				runningPointsLabel.text = score.ToString();
 			}
 		}
 		else
