@@ -255,9 +255,8 @@ public class GameOver : MonoBehaviour {
 		// While the login popup is open, navigation buttons do nothing.
 		if(!GameOverFbHolder.isActiveFbLoginObject){
 			// Range(0, 3) returns 0, 1 or 2, so an ad shows on about one click in three.
-			int random = UnityEngine.Random.Range(0, 3);
 			// SHOWING AN ADVERTISEMENT IN ABOUT ONE OUT OF THREE CLICKS
-			if(random==2)
+			if(UnityEngine.Random.Range(0, 3)==2)
 			{
 				StartAppWrapper.showAd();
 				StartAppWrapper.loadAd();

@@ -63,35 +63,29 @@ public class GiftOpenController : MonoBehaviour
 	// Range(1,4) adds coins; scores under 100 fall to the last branch.
 	if(Constants.lastScore >= 100 && Constants.lastScore < 150)
 	{
-	int randomGiftType=Random.Range(1,3);
-	giftType=GetGiftTypeName(randomGiftType);
+	giftType=GetGiftTypeName(Random.Range(1,3));
 	}
 	else if(Constants.lastScore >= 150 && Constants.lastScore< 220)
 	{
-	int randomGiftType=Random.Range(1,3);
-	giftType=GetGiftTypeName(randomGiftType);
+	giftType=GetGiftTypeName(Random.Range(1,3));
 	}
 	else if(Constants.lastScore >= 220 && Constants.lastScore< 300)
 	{
-	int randomGiftType=Random.Range(1,4);
-	giftType=GetGiftTypeName(randomGiftType);
+	giftType=GetGiftTypeName(Random.Range(1,4));
 	}
 	else
 	{
-	int randomGiftType=Random.Range(1,4);
-	giftType=GetGiftTypeName(randomGiftType);
+	giftType=GetGiftTypeName(Random.Range(1,4));
 	}
 	// These overrides run after the ranges above, so 300 to 499 always gives coins and 500 or more
 	// always gives a diamond.
 	if(Constants.lastScore >= 300 && Constants.lastScore< 500)
 	{
-	int specialGift=3;  //300 - 500
-	giftType=GetGiftTypeName(specialGift);
+	giftType=GetGiftTypeName(3);  //300 - 500
 	}
 	if(Constants.lastScore >= 500)
 	{
-	int specialGift=4;  //500  --
-	giftType=GetGiftTypeName(specialGift);
+	giftType=GetGiftTypeName(4);  //500  --
 	}
 	switch(giftType)
 	{
